@@ -143,8 +143,8 @@ namespace UnityEngine
 	{
 		static Camera cached;
 
-		public float orthographicSize = 5;
-		public float aspect = 1.6f;
+		public float orthographicSize;
+		public float aspect;
 
 		// The enabled Camera on the active object tagged MainCamera.
 		public static Camera main

@@ -41,8 +41,13 @@ namespace UnityEngine
 		public static string SceneName { get { return scenes[Application.loadedLevel].Key; } }
 
 		// Host: a fresh start, as a new run of the program (the stand-ins' own state included).
+		// The objects of the run before are dropped without messages, and compare equal to null.
 		public static void Reset()
 		{
+			foreach (GameObject go in objects) {
+				go.destroyed = true;
+				go.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear();
 			scenes.Clear();
 			ClearFrameWork();
