@@ -248,6 +248,7 @@ public class BoxPowerUpControl : MonoBehaviour {
 			GameObject boxNotEnoguh = Camera.main.GetComponent<BoxController>().getBoxNotEnoughCoin();
 			boxNotEnoguh.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious = GameConstant.preIsBoxPowerUp;
 			//not enough money, return
+			BoxController.DisableBoxObject(gameObject);
 			Destroy(gameObject);
 			return;
 		}
@@ -285,6 +286,7 @@ public class BoxPowerUpControl : MonoBehaviour {
 			GameObject boxNotEnoguh = Camera.main.GetComponent<BoxController>().getBoxNotEnoughCoin();
 			boxNotEnoguh.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious = GameConstant.preIsBoxPowerUp;
 			//not enough money, return
+			BoxController.DisableBoxObject(gameObject);
 			Destroy(gameObject);
 			return;
 		}
@@ -318,6 +320,7 @@ public class BoxPowerUpControl : MonoBehaviour {
 			GameObject boxNotEnoguh = Camera.main.GetComponent<BoxController>().getBoxNotEnoughCoin();
 			boxNotEnoguh.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious = GameConstant.preIsBoxPowerUp;
 			//not enough money, return
+			BoxController.DisableBoxObject(gameObject);
 			Destroy(gameObject);
 			return;
 		}
@@ -351,6 +354,7 @@ public class BoxPowerUpControl : MonoBehaviour {
 			GameObject boxNotEnoguh = Camera.main.GetComponent<BoxController>().getBoxNotEnoughCoin();
 			boxNotEnoguh.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious = GameConstant.preIsBoxPowerUp;
 			//not enough money, return
+			BoxController.DisableBoxObject(gameObject);
 			Destroy(gameObject);
 			return;
 		}
@@ -384,6 +388,7 @@ public class BoxPowerUpControl : MonoBehaviour {
 			GameObject boxNotEnoguh = Camera.main.GetComponent<BoxController>().getBoxNotEnoughCoin();
 			boxNotEnoguh.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious = GameConstant.preIsBoxPowerUp;
 			//not enough money, return
+			BoxController.DisableBoxObject(gameObject);
 			Destroy(gameObject);
 			return;
 		}
@@ -417,6 +422,7 @@ public class BoxPowerUpControl : MonoBehaviour {
 			GameObject boxNotEnoguh = Camera.main.GetComponent<BoxController>().getBoxNotEnoughCoin();
 			boxNotEnoguh.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious = GameConstant.preIsBoxPowerUp;
 			//not enough money, return
+			BoxController.DisableBoxObject(gameObject);
 			Destroy(gameObject);
 			return;
 		}
