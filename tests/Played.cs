@@ -1,0 +1,41 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+// A test that drives the player through its own command handling.
+public abstract class Played : Fresh
+{
+	protected readonly StringWriter log = new StringWriter();
+	protected Player player;
+
+	protected Played() { player = new Player(log); }
+
+	// Runs the commands and returns what they printed.
+	protected string Do(params string[] commands)
+	{
+		int start = log.GetStringBuilder().Length;
+		foreach (string command in commands) {
+			player.Execute(command);
+		}
+		return log.ToString().Substring(start);
+	}
+
+	protected static HeroControl Hero { get { return HeroControl.heroInstall.GetComponent<HeroControl>(); } }
+
+	protected static bool MusicOn { get { return Camera.main.GetComponent<AudioSource>().isPlaying; } }
+
+	protected static string Banner { get { return GoogleMobileAds.Api.BannerView.State; } }
+
+	// The newest active object of that name, or null.
+	protected static GameObject Shown(string name)
+	{
+		for (int i = Engine.Objects.Count - 1; i >= 0; i--) {
+			if (Engine.Objects[i].name == name && Engine.Objects[i].activeInHierarchy) {
+				return Engine.Objects[i];
+			}
+		}
+		return null;
+	}
+
+	protected static string Text(string name) { return Shown(name).GetComponent<Text>().text; }
+}
