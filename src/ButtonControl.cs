@@ -80,6 +80,7 @@ public class ButtonControl : MonoBehaviour {
 	}
 	
 	void ButtonPauseProcessing(){
+		GamePlayManager.gamePlayInstall.ButtonPauseClick ();
 	}
 	
 	void ButtonRatingProcessing(){
