@@ -32,11 +32,13 @@ public class Player
 		player.Quit();
 	}
 
-	// Unloads the scene (the hero saves); the program then ends.
+	// Ends the frame, so a scene loaded by the last command has started, then unloads the scene
+	// (the hero saves); the program then ends.
 	public void Quit()
 	{
 		if (!ended) {
 			ended = true;
+			Engine.Step();
 			Engine.Quit();
 		}
 	}

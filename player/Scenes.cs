@@ -66,10 +66,12 @@ static partial class Scenes
 		return prefabs;
 	}
 
+	static Text UIText(string name, GameObject canvas) { return Obj(name, canvas).AddComponent<Text>(); }
+
 	static void Texts(GameObject canvas, params string[] names)
 	{
 		foreach (string name in names) {
-			Obj(name, canvas).AddComponent<Text>();
+			UIText(name, canvas);
 		}
 	}
 

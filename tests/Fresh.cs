@@ -8,7 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // A fresh start of the game for each test: an empty save folder, the game's statics as at launch,
-// and a script's exception failing the test instead of being logged.
+// the same random spawns every run, and a script's exception failing the test instead of being
+// logged.
 public abstract class Fresh : IDisposable
 {
 	protected readonly string folder = Path.Combine(Path.GetTempPath(), "runner-test-" + Guid.NewGuid().ToString("N"));
@@ -18,6 +19,7 @@ public abstract class Fresh : IDisposable
 		Directory.CreateDirectory(folder);
 		Application.persistentDataPath = folder;
 		Engine.Reset();
+		UnityEngine.Random.InitState(7);
 		Engine.Error = e => ExceptionDispatchInfo.Capture(e).Throw();
 		GameManager.playMusic = GameManager.playSound = GameManager.firstPlay = true;
 		GameManager.noAds = false;

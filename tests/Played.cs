@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,4 +39,25 @@ public abstract class Played : Fresh
 	}
 
 	protected static string Text(string name) { return Shown(name).GetComponent<Text>().text; }
+
+	// From Home to the game scene behind the level-select button, with its scripts started.
+	protected void Play(string level) { Do("click Play", "click " + level, "wait 0"); }
+
+	// Steps until an active object matches, as the map scripts spawn them, and one step more so
+	// that its scripts have started.
+	protected GameObject Await(Func<GameObject, bool> match)
+	{
+		for (int step = 0; step < 60 * 60; step++) {
+			Engine.Step();
+			for (int i = Engine.Objects.Count - 1; i >= 0; i--) {
+				if (Engine.Objects[i].activeInHierarchy && match(Engine.Objects[i])) {
+					Engine.Step();
+					return Engine.Objects[i];
+				}
+			}
+		}
+		throw new InvalidOperationException("nothing matched in 60 s");
+	}
+
+	protected GameObject Await(string name) { return Await(go => go.name == name); }
 }

@@ -461,6 +461,8 @@ namespace UnityEngine
 	{
 		static System.Random random = new System.Random();
 
+		public static void InitState(int seed) { random = new System.Random(seed); }
+
 		// The maximum is excluded; an empty range gives min.
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 	}
