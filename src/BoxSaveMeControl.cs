@@ -71,7 +71,7 @@ public class BoxSaveMeControl : MonoBehaviour {
 		if(currTime - startTime >= 1.5 && !createdBoxYouDie){
 			Camera.main.GetComponent<BoxController>().getBoxYouDie();
 			createdBoxYouDie = true;
-			gameObject.SetActive(false);
+			BoxController.DisableBoxObject(gameObject);
 		}
 	}
 }

@@ -353,6 +353,7 @@ public class GameTests : Played
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Hero.transform.position.y > 0);
 		Assert.Null(Shown("BoxYouDie(Clone)"));
+		Assert.Equal("hidden", Banner);
 	}
 
 	[Fact]
