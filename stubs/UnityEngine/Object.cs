@@ -126,17 +126,6 @@ namespace UnityEngine
 			return component;
 		}
 
-		// An active object by name, or null.
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Engine.Objects) {
-				if (go.name == name && go.activeInHierarchy) {
-					return go;
-				}
-			}
-			return null;
-		}
-
 		// Calls the named method on each script of this object that has it.
 		public void SendMessage(string methodName, object value = null)
 		{
