@@ -66,14 +66,7 @@ namespace UnityEngine
 
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
 
-		internal static void RequestLoad(int index)
-		{
-			if (index < 0 || index >= scenes.Count) {
-				Log("Level " + index + " couldn't be loaded");
-				return;
-			}
-			pendingLoad = index;
-		}
+		internal static void RequestLoad(int index) { pendingLoad = index; }
 
 		// Host: unloads the scene (OnDestroy runs) and builds the one at index; OnEnable runs once
 		// the whole scene is built.
