@@ -2,63 +2,37 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J17: progress saved on destroy and read back on start.
-public class SaveTests : Fresh
+// J17: progress saved when the hero is destroyed and read back when a hero starts.
+public class SaveTests : Played
 {
-	static HeroControl StartHero()
-	{
-		Engine.Reset();
-		Engine.AddScene("Hero", () => {
-			GameObject camera = new GameObject("Main Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>();
-			GameObject dan = new GameObject("Bullet");
-			dan.SetActive(false);
-			dan.AddComponent<BulletControl>();
-			GameObject hero = new GameObject("Hero");
-			hero.AddComponent<SpriteRenderer>();
-			hero.AddComponent<Rigidbody2D>();
-			hero.AddComponent<Animator>();
-			hero.AddComponent<AudioSource>();
-			hero.AddComponent<PointEffector2D>();
-			hero.AddComponent<CircleCollider2D>().isTrigger = true;
-			HeroControl control = hero.AddComponent<HeroControl>();
-			control.dan = dan;
-			control.shieldEffect1 = control.shieldEffect2 = new GameObject("Shield");
-		});
-		Engine.LoadScene(0);
-		Engine.Step();
-		return HeroControl.heroInstall.GetComponent<HeroControl>();
-	}
-
 	[Fact]
 	public void ADestroyedHeroIsBackWithItsRecordsTotalsLevelsAndSettings()
 	{
-		HeroControl hero = StartHero();
-		hero.length = 150;
-		hero.bestLength = 120;
-		hero.kills = 3;
-		hero.totalKills = 7;
-		hero.coins = 40;
-		hero.totalCoins = 2500;
-		hero.healthLevel = 3;
-		hero.bulletLevel = 2;
-		hero.magnetLevel = 4;
-		hero.shieldLevel = 5;
-		hero.killTimeLevel = 2;
-		hero.hugeLevel = 3;
+		Do("wait 0");
+		Hero.length = 150;
+		Hero.bestLength = 120;
+		Hero.kills = 3;
+		Hero.totalKills = 7;
+		Hero.coins = 40;
+		Hero.totalCoins = 2500;
+		Hero.healthLevel = 3;
+		Hero.bulletLevel = 2;
+		Hero.magnetLevel = 4;
+		Hero.shieldLevel = 5;
+		Hero.killTimeLevel = 2;
+		Hero.hugeLevel = 3;
 		GameManager.playMusic = false;
 		GameManager.noAds = true;
-		Engine.Quit();
+		Do("quit");
 		GameManager.playMusic = true;
 		GameManager.noAds = false;
 
-		hero = StartHero();
+		player = new Player(log);
+		Do("wait 0");
 
-		Assert.Equal(new[] { 150, 10, 2500 }, new[] { hero.bestLength, hero.totalKills, hero.totalCoins });
-		Assert.Equal(new[] { 3, 2, 4, 5, 2, 3 }, new[] { hero.healthLevel, hero.bulletLevel, hero.magnetLevel, hero.shieldLevel, hero.killTimeLevel, hero.hugeLevel });
-		Assert.Equal(new[] { 0, 0, 0 }, new[] { hero.length, hero.kills, hero.coins });
-		Assert.Equal(7, hero.life);
+		Assert.Equal(new[] { 150, 10, 2500 }, new[] { Hero.bestLength, Hero.totalKills, Hero.totalCoins });
+		Assert.Equal(new[] { 3, 2, 4, 5, 2, 3 }, new[] { Hero.healthLevel, Hero.bulletLevel, Hero.magnetLevel, Hero.shieldLevel, Hero.killTimeLevel, Hero.hugeLevel });
+		Assert.Equal(new[] { 0, 0, 0, 7 }, new[] { Hero.length, Hero.kills, Hero.coins, Hero.life });
 		Assert.False(GameManager.playMusic);
 		Assert.True(GameManager.noAds);
 	}
@@ -72,10 +46,10 @@ public class SaveTests : Fresh
 				writer.Write(9);
 			}
 		}
+		player = new Player(log);
+		Do("wait 0");
 
-		HeroControl hero = StartHero();
-
-		Assert.Equal(new[] { 0, 0 }, new[] { hero.bestLength, hero.totalCoins });
-		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, new[] { hero.healthLevel, hero.bulletLevel, hero.magnetLevel, hero.shieldLevel, hero.killTimeLevel, hero.hugeLevel });
+		Assert.Equal(new[] { 0, 0 }, new[] { Hero.bestLength, Hero.totalCoins });
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, new[] { Hero.healthLevel, Hero.bulletLevel, Hero.magnetLevel, Hero.shieldLevel, Hero.killTimeLevel, Hero.hugeLevel });
 	}
 }
