@@ -118,7 +118,7 @@ public class Player
 	}
 
 	// The newest active object of that name: the one on top.
-	static GameObject Named(string name, bool clickable)
+	public static GameObject Named(string name, bool clickable)
 	{
 		for (int i = Engine.Objects.Count - 1; i >= 0; i--) {
 			GameObject go = Engine.Objects[i];

@@ -28,15 +28,7 @@ public abstract class Played : Fresh
 	protected static string Banner { get { return GoogleMobileAds.Api.BannerView.State; } }
 
 	// The newest active object of that name, or null.
-	protected static GameObject Shown(string name)
-	{
-		for (int i = Engine.Objects.Count - 1; i >= 0; i--) {
-			if (Engine.Objects[i].name == name && Engine.Objects[i].activeInHierarchy) {
-				return Engine.Objects[i];
-			}
-		}
-		return null;
-	}
+	protected static GameObject Shown(string name) { return Player.Named(name, false); }
 
 	protected static string Text(string name) { return Shown(name).GetComponent<Text>().text; }
 
