@@ -128,8 +128,10 @@ namespace UnityEngine
 					}
 				}
 			}
+			// Scripts made from here on are not started, so one list serves both passes.
+			List<MonoBehaviour> scripts = Scripts();
 			foreach (string message in new[] { "FixedUpdate", "Update" }) {
-				foreach (MonoBehaviour script in Scripts()) {
+				foreach (MonoBehaviour script in scripts) {
 					if (script.live && script.enabled && script.started && !script.IsGone) {
 						Call(script, message);
 					}
