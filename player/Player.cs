@@ -20,6 +20,7 @@ public class Player
 		Engine.Log = output.WriteLine;
 		Scenes.Register();
 		Engine.LoadScene(0);
+		Step();
 		PrintState();
 	}
 
@@ -32,13 +33,11 @@ public class Player
 		player.Quit();
 	}
 
-	// Ends the frame, so a scene loaded by the last command has started, then unloads the scene
-	// (the hero saves); the program then ends.
+	// Unloads the scene (the hero saves); the program then ends.
 	public void Quit()
 	{
 		if (!ended) {
 			ended = true;
-			Engine.Step();
 			Engine.Quit();
 		}
 	}
@@ -59,9 +58,20 @@ public class Player
 			output.WriteLine(problem);
 			return true;
 		}
-		Engine.Step();
+		Step();
 		PrintState();
 		return true;
+	}
+
+	// One frame step. Where it ends with a scene loaded, that scene's first frame runs too, as the
+	// engine shows a scene only after it (the camera is another one once a scene has loaded).
+	static void Step()
+	{
+		Camera camera = Camera.main;
+		Engine.Step();
+		if (!ReferenceEquals(camera, Camera.main)) {
+			Engine.Step();
+		}
 	}
 
 	// Carries out the command; a line that says what is wrong when nothing was done.

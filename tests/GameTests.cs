@@ -89,7 +89,6 @@ public class GameTests : Played
 	[Fact]
 	public void ACoinPaysOnceAndTheMagnetGrowsWithItsLevel()
 	{
-		Do("wait 0");
 		Hero.magnetLevel = 4;
 		Play("Castle");
 		Assert.Equal(2.7f, Hero.GetComponent<CircleCollider2D>().radius, 3);
@@ -146,7 +145,6 @@ public class GameTests : Played
 	[Fact]
 	public void BulletsHurtAndKillAnEnemyThatAttacksWhenNearAndTurnsAtMarkers()
 	{
-		Do("wait 0");
 		Hero.bulletLevel = 5;
 		Play("Castle");
 		GameObject enemy = Await("Enemy(Clone)");
@@ -314,7 +312,7 @@ public class GameTests : Played
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(GamePlayManager.GamePause);
 
-		Do("wait 1", "tap Pause", "tap Retry", "wait 0");
+		Do("wait 1", "tap Pause", "tap Retry");
 		Assert.Equal(new[] { 1f, 0 }, new[] { Time.timeScale, Hero.length });
 		Do("tap Pause", "tap Home");
 		Assert.Equal("Home", Engine.SceneName);
@@ -380,7 +378,7 @@ public class GameTests : Played
 		Assert.Equal(1, helper.color.a);
 		Do("wait 1");
 		Assert.InRange(helper.color.a, 0.1f, 0.9f);
-		Do("tap Pause", "tap Retry", "wait 0");
+		Do("tap Pause", "tap Retry");
 		Assert.False(Shown("Helper1").GetComponent<Renderer>().enabled);
 	}
 
@@ -389,7 +387,7 @@ public class GameTests : Played
 	{
 		Play("Sky");
 		MoveHero(0, -20);
-		Do("wait 1.6", "click PlayAgain", "wait 0");
+		Do("wait 1.6", "click PlayAgain");
 		Assert.Equal("MainScene", Engine.SceneName);
 		Assert.Equal(1, Time.timeScale);
 	}

@@ -8,7 +8,7 @@ public class HomeTests : Played
 	[Fact]
 	public void HomeButtonsOpenOneBoxAtATimeAndPlayLoadsTheLevelSelect()
 	{
-		Do("wait 0", "click Record");
+		Do("click Record");
 		Assert.True(MusicOn);
 		Assert.NotNull(Shown("BoxRecord(Clone)"));
 
@@ -30,14 +30,13 @@ public class HomeTests : Played
 	public void HomeStartsSilentWhenMusicIsOff()
 	{
 		GameManager.playMusic = false;
-		Do("wait 0");
+		player = new Player(log);
 		Assert.False(MusicOn);
 	}
 
 	[Fact]
 	public void ShopSellsTheNextLevelUntilMax()
 	{
-		Do("wait 0");
 		Hero.totalCoins = 25000;
 		Hero.healthLevel = 3;
 		Do("click Shop");
@@ -56,7 +55,7 @@ public class HomeTests : Played
 	[Fact]
 	public void ShortCoinsOpenTheNotEnoughBoxAndHomeWorksAgainAfterNoAndBack()
 	{
-		Do("wait 0", "click Shop", "click btnHealth");
+		Do("click Shop", "click btnHealth");
 		Assert.Null(Shown("BoxPowerUp(Clone)"));
 		Assert.NotNull(Shown("BoxNotEnoughCoin(Clone)"));
 		Assert.Equal(1, Hero.healthLevel);
@@ -72,7 +71,7 @@ public class HomeTests : Played
 	[Fact]
 	public void NotEnoughCoinsYesOpensTheStoreWhoseBackReturnsToTheShop()
 	{
-		Do("wait 0", "click Shop", "click btnMagnet", "tap Yes");
+		Do("click Shop", "click btnMagnet", "tap Yes");
 		Assert.NotNull(Shown("BoxStore(Clone)"));
 		Do("click Back");
 		Assert.Null(Shown("BoxStore(Clone)"));
@@ -82,7 +81,7 @@ public class HomeTests : Played
 	[Fact]
 	public void StorePurchasesAreUnpaidUnlessTheMarketPays()
 	{
-		Do("wait 0", "click Shop", "tap Store");
+		Do("click Shop", "tap Store");
 		Assert.Equal(4, SoomlaInApp.listCurrencyPack.Count);
 
 		Assert.Contains("not paid", Do("click Pack0"));
@@ -101,7 +100,7 @@ public class HomeTests : Played
 	[Fact]
 	public void AStorePurchaseBeforeTheStoreIsReadyIsLogged()
 	{
-		Do("wait 0", "click Shop", "tap Store");
+		Do("click Shop", "tap Store");
 		SoomlaStore.Reset();
 		Assert.Contains("SOOMLA DEBUG", Do("click Pack2"));
 	}
@@ -109,7 +108,7 @@ public class HomeTests : Played
 	[Fact]
 	public void OptionsSetSoundAndMusicAndOpenCreditsAndRating()
 	{
-		Do("wait 0", "click Option", "click Music");
+		Do("click Option", "click Music");
 		Assert.False(GameManager.playMusic);
 		Assert.False(MusicOn);
 		Do("click Music", "click Sound");
@@ -128,7 +127,6 @@ public class HomeTests : Played
 	[Fact]
 	public void RecordsShowBestLengthTotalsAndLength()
 	{
-		Do("wait 0");
 		Hero.bestLength = 321;
 		Hero.totalKills = 12;
 		Hero.totalCoins = 4567;
@@ -141,7 +139,6 @@ public class HomeTests : Played
 	[Fact]
 	public void TheBannerShowsWhileABoxIsOpenAndNeverWithNoAds()
 	{
-		Do("wait 0");
 		Assert.Equal("hidden", Banner);
 		Do("click Record");
 		Assert.Equal("shown", Banner);
@@ -150,14 +147,14 @@ public class HomeTests : Played
 
 		GameManager.noAds = true;
 		player = new Player(log);
-		Do("wait 0", "click Record");
+		Do("click Record");
 		Assert.Equal("none", Banner);
 	}
 
 	[Fact]
 	public void TestTapsHideAndShowItsBox()
 	{
-		Do("wait 0", "tap Test");
+		Do("tap Test");
 		Assert.Null(Shown("BoxPowerUp"));
 		Do("tap Test");
 		Assert.NotNull(Shown("BoxPowerUp"));

@@ -33,7 +33,7 @@ public abstract class Played : Fresh
 	protected static string Text(string name) { return Shown(name).GetComponent<Text>().text; }
 
 	// From Home to the game scene behind the level-select button, with its scripts started.
-	protected void Play(string level) { Do("click Play", "click " + level, "wait 0"); }
+	protected void Play(string level) { Do("click Play", "click " + level); }
 
 	// Steps until an active object matches, as the map scripts spawn them, and one step more so
 	// that its scripts have started.

@@ -8,7 +8,6 @@ public class SaveTests : Played
 	[Fact]
 	public void ADestroyedHeroIsBackWithItsRecordsTotalsLevelsAndSettings()
 	{
-		Do("wait 0");
 		Hero.length = 150;
 		Hero.bestLength = 120;
 		Hero.kills = 3;
@@ -28,7 +27,6 @@ public class SaveTests : Played
 		GameManager.noAds = false;
 
 		player = new Player(log);
-		Do("wait 0");
 
 		Assert.Equal(new[] { 150, 10, 2500 }, new[] { Hero.bestLength, Hero.totalKills, Hero.totalCoins });
 		Assert.Equal(new[] { 3, 2, 4, 5, 2, 3 }, new[] { Hero.healthLevel, Hero.bulletLevel, Hero.magnetLevel, Hero.shieldLevel, Hero.killTimeLevel, Hero.hugeLevel });
@@ -47,7 +45,6 @@ public class SaveTests : Played
 			}
 		}
 		player = new Player(log);
-		Do("wait 0");
 
 		Assert.Equal(new[] { 0, 0 }, new[] { Hero.bestLength, Hero.totalCoins });
 		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, new[] { Hero.healthLevel, Hero.bulletLevel, Hero.magnetLevel, Hero.shieldLevel, Hero.killTimeLevel, Hero.hugeLevel });
