@@ -420,7 +420,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "runner");
+		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "runner");
 
 		public static int loadedLevel { get; internal set; }
 
