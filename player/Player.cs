@@ -174,11 +174,13 @@ public class Player
 				texts.Add(go.name + "=" + text.text);
 			}
 			if (OnScreen(go, camera)) {
-				if (!counts.ContainsKey(go.name)) {
-					seen.Add(go.name);
-					counts[go.name] = 0;
+				SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+				string name = sprite != null && sprite.color.a < 1 ? go.name + " (alpha " + sprite.color.a.ToString("0.##", CultureInfo.InvariantCulture) + ")" : go.name;
+				if (!counts.ContainsKey(name)) {
+					seen.Add(name);
+					counts[name] = 0;
 				}
-				counts[go.name]++;
+				counts[name]++;
 			}
 		}
 		output.WriteLine("  on screen: " + string.Join(", ", seen.ConvertAll(n => counts[n] > 1 ? n + " x" + counts[n] : n)));
