@@ -111,7 +111,7 @@ public class BoxCreditsControl : MonoBehaviour
     {
         if (typeBoxPrevious == GameConstant.notPreviousBox)
         {
-            BoxController.DisableBoxObject(gameObject);
+            BoxController.DisableBoxObject(transform.parent.gameObject);
         }
         else
         {
