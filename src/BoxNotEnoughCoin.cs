@@ -78,6 +78,9 @@ public class BoxNotEnoughCoin : MonoBehaviour
 
     void ButtonYesProcessing()
     {
+        // Start copied the origin to this button on the first opening only, so it is read from the
+        // box as it was opened this time.
+        typeBoxPrevious = transform.parent.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious;
         GameObject boxStore = Camera.main.GetComponent<BoxController>().getBoxStore();
         // Passes the origin on so the store can route back to it.
         boxStore.GetComponent<BoxStoreControl>().typeBoxPrevious = typeBoxPrevious;
@@ -88,6 +91,7 @@ public class BoxNotEnoughCoin : MonoBehaviour
     }
     void ButtonNoProcessing()
     {
+        typeBoxPrevious = transform.parent.GetComponent<BoxNotEnoughCoin>().typeBoxPrevious;
         // Returns to the box that led here: save-me goes on to you-die, power-up reopens. Any
         // other origin just closes.
         if (typeBoxPrevious == GameConstant.preIsBoxSaveMe)

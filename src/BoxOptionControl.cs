@@ -139,6 +139,10 @@ public class BoxOptionControl : MonoBehaviour
 
     void ButtonBackProcessing()
     {
+        // Start copied the origin to this button on the first opening only, so it is read from the
+        // box as it was opened this time.
+        typeBoxPrevious = transform.parent.GetComponent<BoxOptionControl>().typeBoxPrevious;
+
         // notPreviousBox means the box was opened outside pause, so back only closes it. Otherwise
         // the pause box is reopened first, keeping the count above zero.
         if (typeBoxPrevious == GameConstant.notPreviousBox)

@@ -355,18 +355,23 @@ public class GameTests : Played
 	}
 
 	[Fact]
-	public void SaveMeWithExactlyAThousandCoinsOpensTheNotEnoughBox()
+	public void SaveMeWithTooFewCoinsOpensTheNotEnoughBox()
 	{
 		Play("Main");
-		Hero.totalCoins = 1000;
+		Hero.totalCoins = 999;
 		MoveHero(0, -20);
 		Do("wait 1.6", "tap SaveMe");
-		Assert.Equal(1000, Hero.totalCoins);
+		Assert.Equal(999, Hero.totalCoins);
 		Assert.NotNull(Shown("BoxNotEnoughCoin(Clone)"));
 		Do("tap No");
 		Assert.NotNull(Shown("BoxYouDie(Clone)"));
 		Do("tap SaveMe", "tap Yes", "click Back");
 		Assert.NotNull(Shown("BoxSaveMe(Clone)"));
+
+		// The same box, opened again from the shop, goes back to the shop.
+		Hero.totalCoins = 0;
+		Do("wait 1.6", "tap Shop", "click btnHealth", "tap No");
+		Assert.NotNull(Shown("BoxPowerUp(Clone)"));
 	}
 
 	[Fact]
