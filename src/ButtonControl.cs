@@ -109,12 +109,11 @@ public class ButtonControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Revive costs 1000 coins; with exactly 1000 the strict check fails and the not-enough-coin
-	/// box is shown instead.
+	/// Revive costs 1000 coins; with fewer the not-enough-coin box is shown instead.
 	/// </summary>
 	void ButtonSaveMeProcessing(){
 		HeroControl heroControl = HeroControl.heroInstall.GetComponent<HeroControl> ();
-		if (heroControl.totalCoins > 1000) {
+		if (heroControl.totalCoins >= 1000) {
 			heroControl.totalCoins-=1000;
 			
 			Vector3 heroPos = HeroControl.heroInstall.transform.position;
