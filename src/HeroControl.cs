@@ -247,14 +247,20 @@ public class HeroControl : MonoBehaviour {
 						delta.x = 0;
 						delta.y = 0.68f;
 						inst.transform.localPosition = delta;
+						if(isInHugeTime()){
+							inst.transform.localScale *= 2;
+						}
 					}
-					else if(shield >= 6){
+					else if(shield >= 5){
 						GameObject inst = Instantiate(shieldEffect2) as GameObject;
 						inst.transform.parent = transform;
 						Vector3 delta = Vector3.zero;
 						delta.x = 0;
 						delta.y = 0.68f;
 						inst.transform.localPosition = delta;
+						if(isInHugeTime()){
+							inst.transform.localScale *= 2;
+						}
 					}
 				}
 			}
@@ -265,10 +271,10 @@ public class HeroControl : MonoBehaviour {
 				
 				if(effectorHugeTime <= 0){
 					// Undoes the doubling done in EffectorHugeTime for the hero and its child
-					// effect.
+					// effect, the newest one where an effect was replaced this frame.
 					transform.localScale /= 2;
 					if(transform.childCount > 0){ 
-						Transform shi = transform.GetChild(0);
+						Transform shi = transform.GetChild(transform.childCount - 1);
 						shi.localScale /= 2;
 					}
 				}
@@ -627,6 +633,11 @@ public class HeroControl : MonoBehaviour {
 		Vector3 delta = Vector3.zero;
 		delta.y = 0.68f;
 		inst.transform.localPosition = delta;
+		// During huge time the replacement is doubled like the effect it replaces, as the end of
+		// huge time halves child 0.
+		if(isInHugeTime()){
+			inst.transform.localScale *= 2;
+		}
 		if(GameManager.playSound){
 			audio2.PlayOneShot(soundEatItem);
 		}
