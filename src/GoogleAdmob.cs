@@ -61,7 +61,7 @@ public class GoogleAdmob : MonoBehaviour {
 	}
 	
 	void OnDestroy(){
-		if (!GameManager.noAds) {
+		if (bannerView != null) {
 			bannerView.Destroy ();
 		}
 	}
