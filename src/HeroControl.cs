@@ -634,7 +634,7 @@ public class HeroControl : MonoBehaviour {
 		delta.y = 0.68f;
 		inst.transform.localPosition = delta;
 		// During huge time the replacement is doubled like the effect it replaces, as the end of
-		// huge time halves child 0.
+		// huge time halves the newest child.
 		if(isInHugeTime()){
 			inst.transform.localScale *= 2;
 		}
