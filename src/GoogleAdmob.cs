@@ -9,14 +9,14 @@ public class GoogleAdmob : MonoBehaviour {
 	
 	void Start () {
 		if (!GameManager.noAds) {
-            RequestInterstitial ();
+            RequestBanner ();
         }
 	}
 
 	/// <summary>
-	/// Despite its name, this creates a bottom banner, loads it and keeps it hidden until ShowAds.
+	/// Creates a bottom banner, loads it and keeps it hidden until ShowAds.
 	/// </summary>
-	void RequestInterstitial(){
+	void RequestBanner(){
 		string unitId="YOUR_ADMOB_BANNER_UNIT_ID";
 		
 		if(!GameManager.noAds){
