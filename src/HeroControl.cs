@@ -171,7 +171,7 @@ public class HeroControl : MonoBehaviour {
 		if(shield > 0 && shield < 5){
 			// The shield effect is taken as child 0, so one is added only when no child exists.
 			if(transform.childCount == 0){ 
-				GameObject inst = Instantiate(shieldEffect1) as GameObject;
+				GameObject inst = Instantiate(shieldEffect1);
 				inst.transform.parent = transform;
 				Vector3 delta = Vector3.zero;
 				delta.x = 0;
@@ -181,7 +181,7 @@ public class HeroControl : MonoBehaviour {
 		}
 		else if(shield >= 6){
 			if(transform.childCount == 0){ 
-				GameObject inst = Instantiate(shieldEffect2) as GameObject;
+				GameObject inst = Instantiate(shieldEffect2);
 				inst.transform.parent = transform;
 				Vector3 delta = Vector3.zero;
 				delta.x = 0;
@@ -241,7 +241,7 @@ public class HeroControl : MonoBehaviour {
 						Destroy(transform.GetChild(0).gameObject);
 					}
 					if(shield > 0 && shield < 5){
-						GameObject inst = Instantiate(shieldEffect1) as GameObject;
+						GameObject inst = Instantiate(shieldEffect1);
 						inst.transform.parent = transform;
 						Vector3 delta = Vector3.zero;
 						delta.x = 0;
@@ -252,7 +252,7 @@ public class HeroControl : MonoBehaviour {
 						}
 					}
 					else if(shield >= 5){
-						GameObject inst = Instantiate(shieldEffect2) as GameObject;
+						GameObject inst = Instantiate(shieldEffect2);
 						inst.transform.parent = transform;
 						Vector3 delta = Vector3.zero;
 						delta.x = 0;
@@ -628,7 +628,7 @@ public class HeroControl : MonoBehaviour {
 		if(transform.childCount > 0){ 
 			Destroy(transform.GetChild(0).gameObject);
 		}
-		GameObject inst = Instantiate(killTimeEffect) as GameObject;
+		GameObject inst = Instantiate(killTimeEffect);
 		inst.transform.parent = transform;
 		Vector3 delta = Vector3.zero;
 		delta.y = 0.68f;
