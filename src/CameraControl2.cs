@@ -134,13 +134,12 @@ public class CameraControl2 : MonoBehaviour {
 		// Returns the (idx+1)-th inactive piece counting from the start, or null when fewer than
 		// idx+1 pieces are inactive.
 		int idx = Random.Range(0, 6);
-		int temp = idx;
 		
 		for (int i=0;i<listGroups.Length; i++) {
 			if(!listGroups[i].activeInHierarchy)
-				temp--;
+				idx--;
 			
-			if(temp<0){
+			if(idx<0){
 				return listGroups[i];
 			}
 		}

@@ -468,29 +468,27 @@ public class HeroControl : MonoBehaviour {
 	}
 	
 	HeroInformation initHeroInformation(){
-		HeroControl playerData = this;
-
 		HeroInformation heroInformation = new HeroInformation();
 		
-		heroInformation.life = playerData.life;
-		heroInformation.length = playerData.length;
-		heroInformation.bestLength = playerData.bestLength;
+		heroInformation.life = life;
+		heroInformation.length = length;
+		heroInformation.bestLength = bestLength;
 		// The best length is raised to this run's length before it is written.
 		if(heroInformation.length > heroInformation.bestLength){
 			heroInformation.bestLength = heroInformation.length;
 		}
-		heroInformation.kills = playerData.kills;
+		heroInformation.kills = kills;
 		// The run's kills are added to the running total when the data is saved.
-		heroInformation.totalKills = playerData.totalKills + heroInformation.kills;
-		heroInformation.coins = playerData.coins;
-		heroInformation.totalCoins = playerData.totalCoins;
+		heroInformation.totalKills = totalKills + heroInformation.kills;
+		heroInformation.coins = coins;
+		heroInformation.totalCoins = totalCoins;
 		
-		heroInformation.healthLevel = playerData.healthLevel;
-		heroInformation.bulletLevel = playerData.bulletLevel;
-		heroInformation.magnetLevel = playerData.magnetLevel;
-		heroInformation.shieldLevel = playerData.shieldLevel;
-		heroInformation.killTimeLevel = playerData.killTimeLevel;
-		heroInformation.hugeLevel = playerData.hugeLevel;
+		heroInformation.healthLevel = healthLevel;
+		heroInformation.bulletLevel = bulletLevel;
+		heroInformation.magnetLevel = magnetLevel;
+		heroInformation.shieldLevel = shieldLevel;
+		heroInformation.killTimeLevel = killTimeLevel;
+		heroInformation.hugeLevel = hugeLevel;
 		
 		heroInformation.playMusic = GameManager.playMusic;
 		heroInformation.playSound = GameManager.playSound;
@@ -570,8 +568,6 @@ public class HeroControl : MonoBehaviour {
 	}
 	
 	void LoadData(){
-		HeroControl playerData = this;
-
 		string destination = Application.persistentDataPath + "/DataFile2.dat";
 		if(!File.Exists(destination)){
 			return;
@@ -588,20 +584,20 @@ public class HeroControl : MonoBehaviour {
 			}
 			
 			// Per-run values start at zero; only records, totals, levels and settings carry over.
-			playerData.life = 0;
-			playerData.length = 0;
-			playerData.bestLength = heroInformation.bestLength;
-			playerData.kills = 0;
-			playerData.totalKills = heroInformation.totalKills;
-			playerData.coins = 0;
-			playerData.totalCoins = heroInformation.totalCoins;
+			life = 0;
+			length = 0;
+			bestLength = heroInformation.bestLength;
+			kills = 0;
+			totalKills = heroInformation.totalKills;
+			coins = 0;
+			totalCoins = heroInformation.totalCoins;
 			
-			playerData.healthLevel = heroInformation.healthLevel;
-			playerData.bulletLevel = heroInformation.bulletLevel;
-			playerData.magnetLevel = heroInformation.magnetLevel;
-			playerData.shieldLevel = heroInformation.shieldLevel;
-			playerData.killTimeLevel = heroInformation.killTimeLevel;
-			playerData.hugeLevel = heroInformation.hugeLevel;
+			healthLevel = heroInformation.healthLevel;
+			bulletLevel = heroInformation.bulletLevel;
+			magnetLevel = heroInformation.magnetLevel;
+			shieldLevel = heroInformation.shieldLevel;
+			killTimeLevel = heroInformation.killTimeLevel;
+			hugeLevel = heroInformation.hugeLevel;
 
 			
 			GameManager.playMusic = heroInformation.playMusic;

@@ -20,8 +20,7 @@ public class SoomlaInApp : MonoBehaviour
 
 	public void OnSoomlaStoreInitialized ()
 	{
-		List<VirtualCurrencyPack> listCurrency = StoreInfo.CurrencyPacks;
-		listCurrencyPack = listCurrency;
+		listCurrencyPack = StoreInfo.CurrencyPacks;
 	}
 
 	public void onCurrencyBalanceChanged (VirtualCurrency virtualCurrency, int balance, int amountAdded)
