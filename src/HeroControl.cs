@@ -231,7 +231,7 @@ public class HeroControl : MonoBehaviour {
 
 			if(effectorKillTime > 0){
 				if(demthoigian%60 == 0){
-					effectorKillTime--;;
+					effectorKillTime--;
 				}
 				
 				if(effectorKillTime <= 0){
@@ -266,7 +266,7 @@ public class HeroControl : MonoBehaviour {
 			}
 			if(effectorHugeTime > 0){
 				if(demthoigian%60 == 0){
-					effectorHugeTime--;;
+					effectorHugeTime--;
 				}
 				
 				if(effectorHugeTime <= 0){
