@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game scenes: J2 to J12, J19 and J20, with the rules they rest on.
+// The game scenes, with the rules they rest on.
 public class GameTests : Played
 {
 	string MoveHero(float x, float y) { return Do("move Hero " + x.ToString(CultureInfo.InvariantCulture) + " " + y.ToString(CultureInfo.InvariantCulture)); }

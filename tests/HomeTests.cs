@@ -2,7 +2,7 @@ using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-// Home and its boxes: J1, J13, J14, J15, J16, J18, J21.
+// Home and its boxes.
 public class HomeTests : Played
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J17: progress saved when the hero is destroyed and read back when a hero starts.
+// Progress saved when the hero is destroyed and read back when a hero starts.
 public class SaveTests : Played
 {
 	[Fact]
