@@ -25,7 +25,7 @@ public class DisplayHelper : MonoBehaviour {
 		// The helper sprites fade only on the first play of the session; later plays hide them at
 		// once.
 		if (GameManager.firstPlay) {
-			StartCoroutine("FakeOut");
+			StartCoroutine("FadeOut");
 			GameManager.firstPlay = false;
 		} else {
 			helper1.GetComponent<Renderer>().enabled = false;
@@ -34,7 +34,7 @@ public class DisplayHelper : MonoBehaviour {
 		
 	}
 	
-	IEnumerator FakeOut(){
+	IEnumerator FadeOut(){
 		yield return new WaitForSeconds (2);
 		
 		float t=0;
