@@ -6,7 +6,7 @@ public class CameraControl2 : MonoBehaviour {
 	private float speed;
 	
 	public GameObject[] prefabGrounds;
-	private GameObject[] listGroups;
+	private GameObject[] listGrounds;
 	public GameObject[] queueGrounds;
 	
 	public GameObject[] prefabCoinGroups;
@@ -36,15 +36,15 @@ public class CameraControl2 : MonoBehaviour {
 	/// no gaps, starting at the left screen edge.
 	/// </summary>
 	void InitGround(){
-		listGroups = new GameObject[prefabGrounds.Length];
+		listGrounds = new GameObject[prefabGrounds.Length];
 		
 		Vector3 initPos = Vector3.zero;
 		// Spares are parked two screen widths to the right, out of view, until used.
 		initPos.x = 2 * screenWidth;
 		
 		for (int i=0; i<prefabGrounds.Length; i++) {
-			listGroups [i] = (GameObject)Instantiate (prefabGrounds [i], initPos, Quaternion.identity);
-			listGroups [i].SetActive (false);
+			listGrounds [i] = (GameObject)Instantiate (prefabGrounds [i], initPos, Quaternion.identity);
+			listGrounds [i].SetActive (false);
 		}
 		
 		Debug.Log ("Init Ground: " + prefabGrounds.Length);
@@ -56,7 +56,7 @@ public class CameraControl2 : MonoBehaviour {
 		
 		for (int i=0; i<5; i++) {
 			// Needs at least five ground prefabs, or indexing fails.
-			GameObject newGround = listGroups[i];
+			GameObject newGround = listGrounds[i];
 			Vector3 groundPos = new Vector3(0,0);
 			
 			Vector3 groundSize = newGround.GetComponent<Renderer>().bounds.size;
@@ -135,12 +135,12 @@ public class CameraControl2 : MonoBehaviour {
 		// idx+1 pieces are inactive.
 		int idx = Random.Range(0, 6);
 		
-		for (int i=0;i<listGroups.Length; i++) {
-			if(!listGroups[i].activeInHierarchy)
+		for (int i=0;i<listGrounds.Length; i++) {
+			if(!listGrounds[i].activeInHierarchy)
 				idx--;
 			
 			if(idx<0){
-				return listGroups[i];
+				return listGrounds[i];
 			}
 		}
 		
